@@ -396,7 +396,7 @@ public class GameMenusDirectorScript : MonoBehaviour {
 	}
 
 	public void fsdfsdf(){
-		PersistentPlayerData.Instance.RewardPlayerWithUnskippableAd();
+		NewPersistentPlayerData.Instance.RewardPlayerWithUnskippableAd();
 		cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
 		AudioSourceObject.instance.PlayRewardSound();
 	}
