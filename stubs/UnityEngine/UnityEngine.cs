@@ -24,12 +24,12 @@ namespace UnityEngine {
 				script.awoken = true;
 				script.Call("Awake");
 			}
-			foreach(MonoBehaviour script in scripts.Where(s => !s.started && s.enabled && s.gameObject.activeSelf).ToList()){
+			foreach(MonoBehaviour script in scripts.Where(s => !s.started && s.enabled && objects.Contains(s.gameObject)).ToList()){
 				script.started = true;
 				script.Call("Start");
 			}
 			foreach(MonoBehaviour script in scripts){
-				if(script.enabled && script.gameObject.activeSelf){
+				if(script.enabled && script.gameObject.activeSelf && objects.Contains(script.gameObject)){
 					script.Call("Update");
 				}
 			}
@@ -54,7 +54,6 @@ namespace UnityEngine {
 			if(!Engine.objects.Remove(gameObject)){
 				return;
 			}
-			gameObject.SetActive(false);
 			Engine.coroutines.RemoveAll(c => c.owner.gameObject == gameObject);
 			foreach(MonoBehaviour script in gameObject.components.OfType<MonoBehaviour>().Where(s => s.awoken)){
 				script.Call("OnDestroy");
