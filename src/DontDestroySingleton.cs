@@ -12,10 +12,14 @@ public class DontDestroySingleton : MonoBehaviour {
 	public int gameplaySceneLoadCounter = 0;
 
 	/// <summary>
-	/// Runs on every instance, so the last one woken becomes Instance and each copy survives scene
-	/// loads.
+	/// The first copy becomes Instance and survives scene loads; a copy woken later destroys its own
+	/// object, so the chosen car and the counters stay.
 	/// </summary>
 	void Awake(){
+		if(Instance != null){
+			Destroy(gameObject);
+			return;
+		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}

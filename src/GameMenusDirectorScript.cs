@@ -382,7 +382,8 @@ public class GameMenusDirectorScript : MonoBehaviour {
 
 	void Awake () {
 		Instance = this;
-		// Subscribes to a static event from each Awake with no matching unsubscribe in this class.
+		// Subscribes to a static event; OnDestroy unsubscribes, so a director of an unloaded scene
+		// answers no purchase.
 		IAPDirector.Rewarded += new IAPDirector.Action(Rewarded);
 
 		cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
@@ -393,6 +394,10 @@ public class GameMenusDirectorScript : MonoBehaviour {
 		adsTimer = 60;
 
 		freeRespawnsCount = freeRespawnsMax;
+	}
+
+	void OnDestroy(){
+		IAPDirector.Rewarded -= new IAPDirector.Action(Rewarded);
 	}
 
 	public void fsdfsdf(){
