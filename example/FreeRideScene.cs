@@ -78,6 +78,7 @@ public static class FreeRideScene {
 		if(words.Length == 0){
 			return;
 		}
+		GameObject target = GameObject.Find(words[0]);
 		if(words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds)){
 			for(int frame = 0; frame < Math.Round(seconds * 10); frame++){
 				Engine.Frame(0.1f);
@@ -86,8 +87,8 @@ public static class FreeRideScene {
 			foreach(Text text in UnityEngine.Object.FindObjectsOfType<Text>()){
 				Console.WriteLine(text.name + ": " + text.text);
 			}
-		}else if(words.Length > 1 && GameObject.Find(words[0]) != null){
-			GameObject.Find(words[0]).SendMessage(words[1], words.Length > 2 ? Value(words[2]) : null);
+		}else if(words.Length > 1 && target != null){
+			target.SendMessage(words[1], words.Length > 2 ? Value(words[2]) : null);
 		}else{
 			Console.WriteLine("Unknown command: " + line);
 		}

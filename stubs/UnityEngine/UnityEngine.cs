@@ -20,11 +20,11 @@ namespace UnityEngine {
 		public static void Frame(float seconds){
 			Time.deltaTime = seconds * Time.timeScale;
 			List<MonoBehaviour> scripts = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-			foreach(MonoBehaviour script in scripts.Where(s => !s.awoken).ToList()){
+			foreach(MonoBehaviour script in scripts.Where(s => !s.awoken)){
 				script.awoken = true;
 				script.Call("Awake");
 			}
-			foreach(MonoBehaviour script in scripts.Where(s => !s.started && s.enabled && objects.Contains(s.gameObject)).ToList()){
+			foreach(MonoBehaviour script in scripts.Where(s => !s.started && s.enabled && objects.Contains(s.gameObject))){
 				script.started = true;
 				script.Call("Start");
 			}
@@ -104,7 +104,7 @@ namespace UnityEngine {
 		/// </summary>
 		public void SendMessage(string methodName, object value = null){
 			bool received = false;
-			foreach(MonoBehaviour script in components.OfType<MonoBehaviour>().ToList()){
+			foreach(MonoBehaviour script in components.OfType<MonoBehaviour>()){
 				MethodInfo method = script.GetType().GetMethod(methodName, MonoBehaviour.anyInstance);
 				if(method != null){
 					received = true;
