@@ -139,7 +139,7 @@ namespace UnityEngine {
 			return GetType().GetMethod(methodName, anyInstance, null, Type.EmptyTypes, null)?.Invoke(this, null);
 		}
 
-		/// <summary>Steps once a frame from the next frame on; `yield return null` waits a frame.</summary>
+		/// <summary>Steps once in each frame's coroutine phase, from the next one on; `yield return null` waits a frame.</summary>
 		public void StartCoroutine(string methodName){
 			Engine.coroutines.Add((this, methodName, (IEnumerator)Call(methodName)));
 		}
