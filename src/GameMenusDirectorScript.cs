@@ -56,7 +56,7 @@ public class GameMenusDirectorScript : MonoBehaviour {
 	/// 0 means the rewarded video pays cash; SDKRewardAd reads this to decide what a finished video
 	/// grants.
 	/// </summary>
-	private int unskippableAdsTrigger;//1 - BANNER 2 - PRIZEBOX 3 - SECONDCHANCE 4 - DROPFEW
+	private int unskippableAdsTrigger;//1 - BANNER 2 - PRIZEBOX 3 - SECONDCHANCE 4 - DROPFEW 5 - RESPAWN
 
 	public bool showInGameAds;
 
@@ -160,6 +160,10 @@ public class GameMenusDirectorScript : MonoBehaviour {
 			case 4:
 				TrialRacingGameplayDirector.Instance.DropFewSecondsTriggered();
 				break;
+			case 5:
+				respawnNeedToWatchAdImage.SetActive(false);
+				freeRespawnsCount = freeRespawnsMax;
+				break;
 
 		}
 	}
@@ -184,11 +188,9 @@ public class GameMenusDirectorScript : MonoBehaviour {
 		// respawn the car.
 		if(freeRespawnsCount == 0){ //Free respawns limit expired
 
+			unskippableAdsTrigger = 5;
+
 			AdToAppDemoGUI.Instance.ShowRewarded();
-
-			respawnNeedToWatchAdImage.SetActive(false);
-
-			freeRespawnsCount = freeRespawnsMax;
 
 		}else{ //Free respawns still enough
 

@@ -162,6 +162,7 @@ public class JobTests : SceneTest {
 		Assert.Equal(1, Printed("Ad SDK: rewarded video shown"));
 		Assert.False(Menus.respawnNeedToWatchAdImage.activeSelf);
 		Assert.Equal(5, car.position.x);
+		Assert.Equal(0, Cash);
 
 		Run("GameMenusDirectorScript PressRespawnButton");
 		Assert.Equal(0, car.position.x);
