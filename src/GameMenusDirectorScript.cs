@@ -386,7 +386,7 @@ public class GameMenusDirectorScript : MonoBehaviour {
 		Instance = this;
 		// Subscribes to a static event; OnDestroy unsubscribes, so a director of an unloaded scene
 		// answers no purchase.
-		IAPDirector.Rewarded += new IAPDirector.Action(Rewarded);
+		IAPDirector.Rewarded += Rewarded;
 
 		cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
 
@@ -399,7 +399,7 @@ public class GameMenusDirectorScript : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		IAPDirector.Rewarded -= new IAPDirector.Action(Rewarded);
+		IAPDirector.Rewarded -= Rewarded;
 	}
 
 	public void fsdfsdf(){
