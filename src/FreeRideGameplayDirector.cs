@@ -228,15 +228,15 @@ public class FreeRideGameplayDirector : MonoBehaviour {
 
 			currentPresCamTime = 0;
 
-			int temp = currentCamNum;
+			int nextCamNum = currentCamNum;
 
 			// Rerolls until the camera differs from the current one; needs at least two choices in
 			// the range or it never ends.
-			while(temp == currentCamNum){//realization "сamera will not be repeated"
-				temp = Random.Range(0, 8);
+			while(nextCamNum == currentCamNum){
+				nextCamNum = Random.Range(0, 8);
 			}
 
-			setCamera(temp);
+			setCamera(nextCamNum);
 		}
 		
 	}

@@ -318,26 +318,26 @@ public class GameMenusDirectorScript : MonoBehaviour {
 	private void OpenPrize(){
 		// Of 1000 rolls: 0 to 399 gives 50 (40%), 400 to 699 gives 100 (30%), 700 to 919 gives 250
 		// (22%), 920 to 989 gives 1000 (7%), 990 to 999 gives 15000 (1%). prize6 is never shown.
-		int temp = Random.Range(0, 1000);
-		if(temp >= 0 && temp < 400){
+		int roll = Random.Range(0, 1000);
+		if(roll >= 0 && roll < 400){
 			prize1.SetActive(true);
 			NewPersistentPlayerData.Instance.RewardPlayerWithCash(50);
 			cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
 			AnalyticsDirector.Instance.TryLuck(50);
 		}else{
-			if(temp >= 400 && temp < 700){
+			if(roll >= 400 && roll < 700){
 				prize2.SetActive(true);
 				NewPersistentPlayerData.Instance.RewardPlayerWithCash(100);
 				cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
 				AnalyticsDirector.Instance.TryLuck(100);
 			}else{
-				if(temp >= 700 && temp < 920){
+				if(roll >= 700 && roll < 920){
 					prize3.SetActive(true);
 					NewPersistentPlayerData.Instance.RewardPlayerWithCash(250);
 					cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
 					AnalyticsDirector.Instance.TryLuck(250);
 				}else{
-					if(temp >= 920 && temp < 990){
+					if(roll >= 920 && roll < 990){
 						prize4.SetActive(true);
 						NewPersistentPlayerData.Instance.RewardPlayerWithCash(1000);
 						cashIndicatorText.text = NewPersistentPlayerData.Instance.GetPlayerCash().ToString();
