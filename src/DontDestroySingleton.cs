@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class DontDestroySingleton : MonoBehaviour {
 
-	private static DontDestroySingleton instance;
 	public static DontDestroySingleton Instance { get ; private set ; }
 
 	public int spawnCarIndex;

@@ -9,8 +9,6 @@ using UnityEngine.SceneManagement;
 public class GameMenusDirectorScript : MonoBehaviour {
 	public static GameMenusDirectorScript Instance { get ; private set ; }
 
-	private static GameMenusDirectorScript instance;
-
 	public Text cashIndicatorText;
 	public Image adNotifierIndicator;
 	public Text adNotifierTitle;
